@@ -99,7 +99,7 @@ namespace App1
 
             if (e.SelectedItem.ToString() == "Home")
             {
-                await Navigation.PushAsync(new about());
+                // the word list is already shown: only the drawer closes, below
             }
             else if (e.SelectedItem.ToString() == "About Us")
             {
@@ -124,7 +124,7 @@ namespace App1
                 {
                     try
                     {
-                        DependencyService.Get<Istorereview>().review("ANDROID_PACKAGE_NAME");
+                        DependencyService.Get<Istorereview>().review("com.example.accountdictionary");
                     }
                     catch (Exception ex)
                     {
