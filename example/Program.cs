@@ -36,9 +36,11 @@ while (true)
 
 void Walk(object shownObject, Action tap)
 {
+    if (shownObject == null)
+        return;
     if (shownObject is View view && view.GestureRecognizers.Any())
         tap = () => view.GestureRecognizers[0].SendTapped(view);
-    if (shownObject is Label label)
+    if (shownObject is Label label && label.Text != null)
         shown.Add((label.Text, tap));
     if (shownObject is Button button && button.Text != null)
         shown.Add((button.Text, button.SendClicked));

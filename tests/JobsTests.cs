@@ -62,10 +62,11 @@ public class JobsTests
     [InlineData("tap About Us")]
     public void AboutUsShowsAnAdThenTheAboutPageAndReturns(string command)
     {
-        var screens = Run("tap hamburgerButton", "tap About Us", command).Screens;
+        var screens = Run("tap hamburgerButton", "tap About Us", command, "tap hamburgerButton", "tap About Us").Screens;
         Assert.StartsWith("(an interstitial ad is shown)\nAbout Us\nFinancial Accounting Terms\nVersion:1.0.0.0\n", screens[2]);
         Assert.Contains("\nLike our facebook page\nPlease Rate our app if you found useful\nTry Our Other Best Apps from Example Studio \n", screens[2]);
         Assert.Equal(screens[0], screens[3]);
+        Assert.Equal(screens[2], screens[5]);
     }
 
     [Fact]

@@ -96,6 +96,10 @@ namespace App1
 
         private async void listView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (e.SelectedItem == null)
+            {
+                return;
+            }
 
             if (e.SelectedItem.ToString() == "Home")
             {
@@ -175,6 +179,7 @@ namespace App1
             }
 
             navigationDrawer.ToggleDrawer();
+            listView.SelectedItem = null;
 
         }
 
