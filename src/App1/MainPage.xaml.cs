@@ -20,8 +20,8 @@ namespace App1
         SQLiteConnection dbConnection;
         VisualContainer visualContainer;
 
-        IEnumerable<Dictionarys> orderItemCollection;
-        ObservableCollection<Dictionarys> OrderList;
+        IEnumerable<Dictionarys> termCollection;
+        ObservableCollection<Dictionarys> TermList;
         public MainPage()
         {
             InitializeComponent();
@@ -41,7 +41,7 @@ namespace App1
             visualContainer = lst.GetVisualContainer();
             dbConnection = DependencyService.Get<IDBInterface>().CreateConnection();
             lst.Loaded += Lst_Loaded;
-            lst.ItemsSource = OrderItemCollection;
+            lst.ItemsSource = TermCollection;
             adInterstitial = DependencyService.Get<IAdInterstitial>();
         }
 
@@ -50,16 +50,16 @@ namespace App1
             adInterstitial.ShowAd();
         }
 
-        public IEnumerable<Dictionarys> OrderItemCollection
+        public IEnumerable<Dictionarys> TermCollection
         {
             get
             {
-                if (orderItemCollection == null)
+                if (termCollection == null)
                 {
                     GetItems();
-                    orderItemCollection = OrderList;
+                    termCollection = TermList;
                 }
-                return orderItemCollection;
+                return termCollection;
             }
         }
 
@@ -70,10 +70,10 @@ namespace App1
         public async void GetItems()
         {
             List<Dictionarys> collection = dbConnection.Query<Dictionarys>("Select * From wordbook order by Term Asc");
-            OrderList = new ObservableCollection<Dictionarys>();
+            TermList = new ObservableCollection<Dictionarys>();
             foreach (var item in collection)
             {
-                OrderList.Add(new Dictionarys()
+                TermList.Add(new Dictionarys()
                 {
                     Term = item.Term,
                     Description = @item.Description,
@@ -187,12 +187,12 @@ namespace App1
         {
             if (lst.DataSource != null)
             {
-                lst.DataSource.Filter = FilterContacts;
+                lst.DataSource.Filter = FilterTerms;
                 lst.DataSource.RefreshFilter();
             }
         }
 
-        private bool FilterContacts(object obj)
+        private bool FilterTerms(object obj)
         {
             var search = filterText.Text;
             if (search == null)
