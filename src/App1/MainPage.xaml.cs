@@ -27,7 +27,7 @@ namespace App1
             InitializeComponent();
 
             navigationDrawer.DrawerWidth = 300;
-            hamburgerButton.Image = (FileImageSource)ImageSource.FromFile(("hamburgericon.png"));
+            hamburgerButton.Image = (FileImageSource)ImageSource.FromFile("hamburgericon.png");
             List<string> list = new List<string>();
             list.Add("Home");
             list.Add("About Us");
@@ -76,7 +76,7 @@ namespace App1
                 TermList.Add(new Dictionarys()
                 {
                     Term = item.Term,
-                    Description = @item.Description,
+                    Description = item.Description,
 
                 });
             }
@@ -113,24 +113,24 @@ namespace App1
             else if (e.SelectedItem.ToString() == "Rate Us")
             {
 
-                if (Device.RuntimePlatform == "iOS")
+                if (Device.RuntimePlatform == Device.iOS)
                 {
                     try
                     {
                         DependencyService.Get<Istorereview>().review("APP_STORE_APP_ID");
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
 
                     }
                 }
-                else if (Device.RuntimePlatform == "Android")
+                else if (Device.RuntimePlatform == Device.Android)
                 {
                     try
                     {
                         DependencyService.Get<Istorereview>().review("com.example.accountdictionary");
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
 
                     }
@@ -141,7 +141,7 @@ namespace App1
                     {
                         DependencyService.Get<Istorereview>().review("STORE_PACKAGE_NAME");
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
 
                     }
@@ -172,7 +172,7 @@ namespace App1
                     var closeApp = DependencyService.Get<IAdInterstitial>();
                     closeApp?.closeApplication();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
 
                 }
